@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public struct PanelAndButton {
+    public GameObject Panel;
+    public GameObject ButtonGroup;
+}
