@@ -56,7 +56,7 @@ public class Scene {
 
     public void Do(string line) {
         var words = line.Split(' ');
-        bool dir = words[1] == "dir";
+        bool dir = line.Contains(" dir");
         switch (words[0]) {
             case "dir":
             case "nondir":
