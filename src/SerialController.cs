@@ -35,7 +35,12 @@ public class SerialController : MonoBehaviour {
     void Update() {
     }
 
+    void OnDestroy() {
+        sp.Close();
+    }
+
     public void StartSendToArduino_DirMode() {
+        StopAllCoroutines();
         StartCoroutine("DelayForSeconds_DirMode");
     }
 
@@ -59,12 +64,12 @@ public class SerialController : MonoBehaviour {
             print("serial open!");
         }
         yield return new WaitForSeconds(createTimeButton.delayTime);
-        // The coroutine restarts itself and never stops; both modes share nowTime, and each start
-        // call adds another loop.
+        // The coroutine restarts itself until the next start call stops it; both modes share nowTime.
         StartCoroutine("DelayForSeconds_DirMode");
     }
 
     public void StartSendToArduino_NonDirMode() {
+        StopAllCoroutines();
         StartCoroutine("DelayForSeconds_NonDirMode");
     }
 
