@@ -64,7 +64,7 @@ public class SceneTests : IDisposable {
     public void PlayNonDirSendsItsOwnPatterns() {
         scene.Do("nondir 1 2");
         Assert.Equal(new[] { "serial open!", "0000", "NonDirMode recv: 0000", "1100", "NonDirMode recv: 1100" }, Play("play nondir", 2));
-        // Starting a mode again stops the loop that runs, so one step goes out each half second.
+        // Starting dir mode stops the nondir loop, so one step goes out each half second.
         Assert.Equal(new[] { "0000", "DirMode recv: 0000", "0000", "DirMode recv: 0000" }, Play("play dir", 1));
     }
 
